@@ -61,8 +61,8 @@ public class PrizeScript : MonoBehaviour
     {
         reserv = msToWait;
         startButton = GetComponent<Button>();
-        // LastSpin must hold a numeric tick count, or Parse throws.
-        lastSpin = ulong.Parse(PlayerPrefs.GetString("LastSpin"));
+        // LastSpin holds a tick count. Before the first spin it reads as 0, so the wheel is ready.
+        lastSpin = ulong.Parse(PlayerPrefs.GetString("LastSpin", "0"));
         wheelTimer = GetComponentInChildren<Text>();
         reservColor = wheelTimer.color;
         if (!IsWheelReady())
