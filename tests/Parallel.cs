@@ -1,2 +1,0 @@
-// The engine stand-in's state is static, so tests run one at a time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
