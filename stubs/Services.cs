@@ -18,6 +18,7 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         static bool initialized;
+        static ShowOptions playing;
         /// <summary>Stand-in only: what the next shown ad answers; a test may set another.</summary>
         public static ShowResult result = ShowResult.Finished;
         /// <summary>Stand-in only: how many ads were shown.</summary>
@@ -32,12 +33,21 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             shown++;
-            options.resultCallback?.Invoke(result);
+            playing = options;
+        }
+
+        /// <summary>An ad plays until the next frame, then answers.</summary>
+        internal static void Finish()
+        {
+            var options = playing;
+            playing = null;
+            options?.resultCallback?.Invoke(result);
         }
 
         internal static void Reset()
         {
             initialized = false;
+            playing = null;
             result = ShowResult.Finished;
             shown = 0;
         }

@@ -27,6 +27,8 @@ public abstract class GameTest : IDisposable
         {
             field.Key.SetValue(null, field.Value);
         }
+        PlayerPrefs.DeleteAll();
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Console.SetOut(log);
         Scenes.Open();
         Scenes.Play(0.1f);
