@@ -12,7 +12,6 @@ public class SpinWheel : MonoBehaviour
     public static bool isTry;
     public string[] prizes;
     public float spinTime = 3f;
-    public int turns = 3;
     public Text prizeText;
 
     public void Spin()
@@ -27,8 +26,8 @@ public class SpinWheel : MonoBehaviour
     {
         spinning = true;
         float startAngle = transform.eulerAngles.z % 360;
-        // Sector 0 sits at 0 degrees, so the wheel stops with the chosen sector where sector 0 began.
-        float endAngle = 360f * turns + 360f / prizes.Length * sector;
+        // Three full turns, then on to the sector's angle; sector 0 sits at 0 degrees.
+        float endAngle = 360f * 3 + 360f / prizes.Length * sector;
         float time = 0;
         while (time < spinTime)
         {
