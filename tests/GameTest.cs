@@ -30,6 +30,12 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.DeleteAll();
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Console.SetOut(log);
+        Relaunch();
+    }
+
+    /// <summary>Launches the game anew, keeping the device's PlayerPrefs and network.</summary>
+    protected static void Relaunch()
+    {
         Scenes.Open();
         Scenes.Play(0.1f);
     }

@@ -12,12 +12,6 @@ public class MenuTests : GameTest
 
     static string IconSprite(int cat) => Icon(cat).GetChild(0).GetComponent<Image>().sprite.name;
 
-    static void Relaunch()
-    {
-        Scenes.Open();
-        Scenes.Play(0.1f);
-    }
-
     [Fact]
     public void TheShopListsTheCatsSellsALockedOneAndBackPlacesTheSelectedCat()
     {
