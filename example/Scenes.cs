@@ -170,7 +170,7 @@ public static class Scenes
         game.tutorial = Obj("Tutorial", game.GameCanvas, false);
         var hand = Obj("TutorialHand", game.tutorial).AddComponent<MoveToPosition>();
         hand.startPos = new Vector3(0, -2, 0);
-        hand.endPos = new Vector3(0.5f, 2, -1);
+        hand.endPos = new Vector3(0.5f, 2, 0);
         hand.speed = 2;
         Label("TutorialText", game.tutorial, "Drag up").gameObject.AddComponent<UIFade>().fadeSpeed = 2;
 
@@ -185,7 +185,9 @@ public static class Scenes
         Click("RestartButton", pause.pauseMenuUI, pause.Restart);
         Click("HomeButton", pause.pauseMenuUI, pause.Home);
         game.loseTab = Obj("LoseTab", game.GameCanvas, false);
-        Label("GameOver", game.loseTab, "Game over").gameObject.AddComponent<InveaseEffect>().speed = 30;
+        var gameOver = Label("GameOver", game.loseTab, "Game over");
+        gameOver.color = new Color(1, 1, 1, 0);
+        gameOver.gameObject.AddComponent<InveaseEffect>().speed = 30;
         Label("ScoreInTab", game.loseTab).gameObject.AddComponent<ScoreInTab>();
         Label("HighScoreInTab", game.loseTab).gameObject.AddComponent<HighScoreInTab>();
         Click("LoseRestartButton", game.loseTab, pause.Restart);

@@ -66,17 +66,16 @@ public class AdsManager : MonoBehaviour
 
     void HandleShowResult(ShowResult result)
     {
-
-        // Only a finished video re-shows the start button and pays out. Skipped and failed results
-        // just log.
+        if(isMenu)
+        startBut.SetActive(true);
+        // Every result re-shows the start button. Only a finished video pays out; skipped and
+        // failed results just log.
         if (result == ShowResult.Finished)
         {
             prizeText.transform.parent.gameObject.SetActive(true);
             prizeText.text = "10";
             // Coins are kept in PlayerPrefs under "Coins". A missing key reads as 0.
             PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 10);
-            if(isMenu)
-            startBut.SetActive(true);
             
            
             

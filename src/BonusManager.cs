@@ -16,8 +16,8 @@ public class BonusManager : MonoBehaviour
     public float slowMoSpeed;
     public float bonusEffectTime;
     /// <summary>
-    /// Static and true from the moment the icon is shown until EndBonus, which blocks a new roll in
-    /// Update.
+    /// Static and true from the moment the icon is shown until EndBonus or a new scene start,
+    /// which blocks a new roll in Update.
     /// </summary>
     public static bool isBonus = false;
     public GameObject FreezeEffect;
@@ -38,6 +38,7 @@ public class BonusManager : MonoBehaviour
         bonusCount = 10;
         BonusCountInTab();
         bonusNow = false;
+        isBonus = false;
     }
     
 

@@ -14,7 +14,8 @@ public class InveaseEffect : MonoBehaviour
     
     void Update()
     {
-        // Alpha equals deltaTime*speed clamped to 0..1. At 60 fps with speed 30 that is 0.5.
-        txt.color = new Color(txt.color.r,txt.color.g,txt.color.b , Mathf.Lerp(0,1, Time.deltaTime * speed));
+        // Alpha moves toward 1 by deltaTime*speed of the way left each frame. At 60 fps with speed
+        // 30 that is half the way.
+        txt.color = new Color(txt.color.r,txt.color.g,txt.color.b , Mathf.Lerp(txt.color.a,1, Time.deltaTime * speed));
     }
 }

@@ -13,17 +13,11 @@ public class MoveToPosition : MonoBehaviour
 
     void Update()
     {
-        // Moves only while all three axes differ from endPos. Once any one matches, motion stops.
-        if(transform.position.x != endPos.x)
+        // Moves until all three axes match endPos.
+        if(transform.position.x != endPos.x || transform.position.y != endPos.y || transform.position.z != endPos.z)
         {
-            if (transform.position.y != endPos.y)
-            {
-                if (transform.position.z != endPos.z)
-                {
-                    transform.position = Vector3.MoveTowards(transform.position, endPos, Time.deltaTime * speed);
+            transform.position = Vector3.MoveTowards(transform.position, endPos, Time.deltaTime * speed);
 
-                }
-            }
         }
     }
 }

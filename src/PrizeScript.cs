@@ -51,7 +51,7 @@ public class PrizeScript : MonoBehaviour
                 text += ((int)secToWait / 3600).ToString() + ":";
                 secToWait -= (int)secToWait / 3600 * 3600;
                 text += ((int)secToWait / 60).ToString("00") + ":";
-                text += (secToWait % 60).ToString("00");
+                text += ((int)secToWait % 60).ToString("00");
                 wheelTimer.text = text;
             }
         }

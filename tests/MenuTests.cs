@@ -123,6 +123,7 @@ public class MenuTests : GameTest
             Advertisement.result = result;
             Scenes.Click("AdButton");
             Scenes.Play(0.02f);
+            Assert.NotNull(Find("StartButton"));
         }
         Assert.Equal(10, PlayerPrefs.GetInt("Coins"));
         Assert.Contains("Video was skipped", Log);
@@ -233,13 +234,13 @@ public class MenuTests : GameTest
         Scenes.Click("StartButton");
         Scenes.Play(0.5f);
         var hand = Find("TutorialHand").transform.position;
-        Assert.True(hand.y > -2 && hand.y < 2 && hand.z < 0);
+        Assert.True(hand.x > 0 && hand.y > -2 && hand.y < 2);
         float alpha = Find("TutorialText").GetComponent<Text>().color.a;
         Assert.Equal(Mathf.PingPong(Time.time * 2, 1), alpha, 3);
 
         Drag(0);
         HitCat(PlayUntil("Obstacle(Clone)"));
         Scenes.Play(1.1f);
-        Assert.Equal(0.6f, Find("GameOver").GetComponent<Text>().color.a, 3);
+        Assert.Equal(0.99f, Find("GameOver").GetComponent<Text>().color.a, 2);
     }
 }

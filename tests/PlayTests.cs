@@ -104,10 +104,15 @@ public class PlayTests : GameTest
         Assert.NotNull(Find("ScrollScreen"));
         Assert.True(obstacle.transform.position.x > where.x);
 
+        BonusManager.bonusNow = true;
+        Scenes.Play(0.02f);
         Find("PauseBut").SendMessage("OnMouseUpAsButton");
         Scenes.Click("RestartButton");
         Scenes.Play(0.1f);
         Assert.False(obstacle);
+        BonusManager.bonusNow = true;
+        Scenes.Play(0.02f);
+        Assert.NotNull(Find("BonusIcon"));
         Assert.Equal(1, Time.timeScale);
         Assert.NotNull(Find("GameCanvas"));
         Assert.NotNull(PlayUntil("Obstacle(Clone)"));
