@@ -241,6 +241,6 @@ public class MenuTests : GameTest
         Drag(0);
         HitCat(PlayUntil("Obstacle(Clone)"));
         Scenes.Play(1.1f);
-        Assert.Equal(0.99f, Find("GameOver").GetComponent<Text>().color.a, 2);
+        Assert.Equal(0.99f, Find("GameOver").GetComponent<Text>().color.a, 3);
     }
 }
