@@ -26,7 +26,7 @@ public class GPSManager : MonoBehaviour
                 Debug.Log("Logged In!");
                 // After sign-in the stored record is sent, so a record saved while signed out
                 // still reaches the leaderboard.
-                Social.ReportScore(PlayerPrefs.GetInt("Record"), "LEADERBOARD_ID_PLACEHOLDER", (bool success) => { });
+                Social.ReportScore(PlayerPrefs.GetInt("Record"), GPRating.leaderboard_top_cats, (bool success) => { });
             }
             else
             {
@@ -42,7 +42,7 @@ public class GPSManager : MonoBehaviour
     {
         if (Social.localUser.authenticated)
         {
-            ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
+            ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(GPRating.leaderboard_top_cats);
         }
         else
         {

@@ -49,7 +49,7 @@ public class Game_Manager : MonoBehaviour
             if (Score.scoreCount > PlayerPrefs.GetInt("Record"))
             {
                 PlayerPrefs.SetInt("Record", Score.scoreCount);
-                Social.ReportScore(Score.scoreCount,"LEADERBOARD_ID_PLACEHOLDER", (bool success) => { });
+                Social.ReportScore(Score.scoreCount,GPRating.leaderboard_top_cats, (bool success) => { });
             }
             GameObject.Find("ScrollScreen").GetComponent<DragCat>().enabled = false;
 
