@@ -138,7 +138,7 @@ public class BonusManager : MonoBehaviour
         {   
             time -= Time.deltaTime;
             // Fill runs from 1 down to 0 as the effect time is used up.
-            bonusPlace.fillAmount = (float)time / mainTime;
+            bonusPlace.fillAmount = time / mainTime;
 
             yield return new WaitForSeconds(Time.deltaTime/2.1f);
         }

@@ -62,7 +62,7 @@ public class Game_Manager : MonoBehaviour
             gamesCount += 1;
 
             // The lose tab appears restDelay seconds later, in scaled time.
-            Invoke($"LoseTab", restDelay);
+            Invoke("LoseTab", restDelay);
         }
     }
 

@@ -89,7 +89,7 @@ public class SpawnSystem : MonoBehaviour
             {
                 FishCookiePos();
             }
-            GameObject spwnObj = Instantiate(enemies[randEnemy], spwnPos, this.gameObject.transform.rotation, mainObject.transform);
+            Instantiate(enemies[randEnemy], spwnPos, this.gameObject.transform.rotation, mainObject.transform);
 
             // WaitForSeconds counts scaled time, so scaling by timeScale keeps the real interval.
             // For example, 1.5 at timeScale 2 waits 3 scaled seconds, which is 1.5 real seconds.
