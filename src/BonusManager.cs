@@ -104,7 +104,7 @@ public class BonusManager : MonoBehaviour
         bonusText.gameObject.SetActive(true);
         bonusPlace.gameObject.SetActive(false);
         isBonus = false;
-        bonusPlace.color = new Color(1f, 1f, 1f, 1f);
+        bonusPlace.color = Color.white;
     }
 
 

@@ -82,7 +82,7 @@ public class PrizeScript : MonoBehaviour
         lastSpin = (ulong)DateTime.Now.Ticks;
         PlayerPrefs.SetString("LastSpin", lastSpin.ToString());
         startButton.interactable = false;
-        wheelTimer.color = new Color(1f, 1f, 1f, 1f);
+        wheelTimer.color = Color.white;
         msToWait = reserv;
         GetComponent<Scaling>().enabled = false;
     }
