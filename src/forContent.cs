@@ -13,8 +13,8 @@ public class forContent : MonoBehaviour
         {   
             if(i == PlayerPrefs.GetInt("SelectedCat"))
             {
-                Transform _thing = transform.GetChild(i);
-                _thing.GetChild(0).gameObject.GetComponent<Image>().sprite = GameObject.Find("CatManager").GetComponent<CatManager>().cats[i].icon;
+                Transform iconParent = transform.GetChild(i);
+                iconParent.GetChild(0).gameObject.GetComponent<Image>().sprite = GameObject.Find("CatManager").GetComponent<CatManager>().cats[i].icon;
             }
         }
         PlayerPrefs.SetInt("SelectedCat", _index);
@@ -22,19 +22,19 @@ public class forContent : MonoBehaviour
         {
             if (i == PlayerPrefs.GetInt("SelectedCat"))
             {
-                Transform _thing = transform.GetChild(i);
-                _thing.GetChild(0).gameObject.SetActive(true);
-                for (int k = 0; k < _thing.childCount; k++)
+                Transform iconParent = transform.GetChild(i);
+                iconParent.GetChild(0).gameObject.SetActive(true);
+                for (int k = 0; k < iconParent.childCount; k++)
                 {
-                    if (_thing.GetChild(k).gameObject.tag == "PriceTab")
+                    if (iconParent.GetChild(k).gameObject.tag == "PriceTab")
                     {
                         // Destroy takes effect at frame end, so the loop's child count stays
                         // valid.
-                        Destroy(_thing.GetChild(k).gameObject);
+                        Destroy(iconParent.GetChild(k).gameObject);
                     }
                 }
-                _thing.GetChild(0).gameObject.GetComponent<Image>().sprite = selectedIcon;
-                _thing.GetChild(0).gameObject.GetComponent<Animation>().Play();
+                iconParent.GetChild(0).gameObject.GetComponent<Image>().sprite = selectedIcon;
+                iconParent.GetChild(0).gameObject.GetComponent<Animation>().Play();
                 
             }
         }
